@@ -117,6 +117,7 @@ public b4p(string[] args){
 		Other=new Other(this);
 		b4pdir=System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
 		cPPC="true";
+		b4pdir=b4pdir.Replace("file:/","file:\\/");	// Mono on Linux gives "file:/dir"
 		if(b4pdir.StartsWith("file:\\")) { 
 			b4pdir=b4pdir.Remove(0,6);
 			if(System.Environment.OSVersion.Platform!=System.PlatformID.WinCE) { 
@@ -528,6 +529,14 @@ private string __main_nameset(string var__main_a){
 private string __main_startgame(string var__main_a){ 
 		try{
 			if(LCompareEqual(var__main_a," ")) { 
+			var__main_matches="0";
+			var__main_minutes="0";
+			var__main_seconds="0";
+			var__main_flip="1";
+			var__main_square="0";
+			var__main_row="1";
+			var__main_column="1";
+		((Dbasic.EnhancedControls.CEnhancedTimer)htControls["__main_timer1"]).Enabled=bool.Parse("false".ToLower(cul));
 		((Dbasic.EnhancedControls.CEnhancedTimer)htControls["__main_timer1"]).Interval=1000;
 		((Dbasic.EnhancedControls.CEnhancedTimer)htControls["__main_timer1"]).Enabled=bool.Parse("true".ToLower(cul));
 			{
@@ -789,6 +798,7 @@ private string __io_mykey(string var__io_key){
 			if((var__io_lk==""?0:double.Parse(var__io_lk,cul))>0) { 
 					var__io_lk=((var__io_lk==""?0:double.Parse(var__io_lk,cul))-1).ToString(cul);
 			} 
+		return "";
 		} 
 		 if(!(((int)var__io_key[0]).ToString(cul)=="13")) { 
 				if(var__io_numbers.ToLower(cul)!="true") { 
