@@ -40,8 +40,13 @@ class Player {
 	void Send(int msg, int key) {
 		Control focused = TextBox(true);
 		Assert.True(focused != null, "no text box has the focus");
-		Message m = Message.Create(focused.Handle, msg, (IntPtr)key, IntPtr.Zero);
-		typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(focused, new object[] { m });
+		Deliver(focused, msg, key);
+	}
+
+	// Hands the control a message of the window system.
+	public static void Deliver(Control control, int msg, int wParam) {
+		Message m = Message.Create(control.Handle, msg, (IntPtr)wParam, IntPtr.Zero);
+		control.GetType().GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { m });
 	}
 
 	public TextBox TextBox(bool focused = false) {
@@ -128,7 +133,7 @@ class Player {
 		thread.IsBackground = true;
 		thread.Start();
 		Assert.True(thread.Join((seconds + 30) * 1000), "the program did not end");
-		Assert.Null(Failure);
+		Assert.True(Failure == null, Failure);
 		Assert.Empty(steps);
 	}
 }
