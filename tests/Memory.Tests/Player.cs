@@ -11,10 +11,10 @@ using Xunit;
 class Player {
 	public Dbasic.b4p Game;
 	public string DisplayedPath, Failure;
-	readonly Queue<Func<bool>> steps = new Queue<Func<bool>>();
+	readonly List<Func<bool>> steps = new List<Func<bool>>();
 	int step;
 
-	public Player Then(Func<bool> done) { steps.Enqueue(done); return this; }
+	public Player Then(Func<bool> done) { steps.Add(done); return this; }
 	public Player Do(Action action) { return Then(() => { action(); return true; }); }
 
 	// Waits for the message box with this caption, hands its text to check and answers it.
@@ -33,14 +33,16 @@ class Player {
 		return null;
 	}
 
-	// Sends the keys as the window system does, to the control that has the focus.
-	public Player Type(string text) { return Do(() => { foreach (char c in text) { Send(0x102, c); } }); }
-	public Player Press(params Keys[] keys) { return Do(() => { foreach (Keys k in keys) { Send(0x100, (int)k); } }); }
+	// Sends the keys as the window system does, to the text box that has the focus: down, the character, up.
+	public Player Type(string text) { return Do(() => { foreach (char c in text) { Key(char.ToUpperInvariant(c), c); } }); }
+	public Player Press(params Keys[] keys) { return Do(() => { foreach (Keys k in keys) { Key((int)k, (char)0); } }); }
 
-	void Send(int msg, int key) {
+	void Key(int code, char c) {
 		Control focused = TextBox(true);
 		Assert.True(focused != null, "no text box has the focus");
-		Deliver(focused, msg, key);
+		Deliver(focused, 0x100, code);
+		if (c != 0) { Deliver(focused, 0x102, c); }
+		if (!focused.IsDisposed) { Deliver(focused, 0x101, code); }	// unless the key ended the program
 	}
 
 	// Hands the control a message of the window system.
@@ -77,15 +79,15 @@ class Player {
 	}
 
 	// Walks from the current square to this one and turns its card.
-	public Player Turn(int square) {
+	public Player Turn(Func<int> to) {
 		return Do(() => {
-			int now = int.Parse(Var("square"));
-			for (int i = now / 10; i < square / 10; i++) { Send(0x100, (int)Keys.Down); }
-			for (int i = now / 10; i > square / 10; i--) { Send(0x100, (int)Keys.Up); }
-			for (int i = now % 10; i < square % 10; i++) { Send(0x100, (int)Keys.Right); }
-			for (int i = now % 10; i > square % 10; i--) { Send(0x100, (int)Keys.Left); }
+			int square = to(), now = int.Parse(Var("square"));
+			for (int i = now / 10; i < square / 10; i++) { Key((int)Keys.Down, (char)0); }
+			for (int i = now / 10; i > square / 10; i--) { Key((int)Keys.Up, (char)0); }
+			for (int i = now % 10; i < square % 10; i++) { Key((int)Keys.Right, (char)0); }
+			for (int i = now % 10; i > square % 10; i--) { Key((int)Keys.Left, (char)0); }
 			Assert.Equal(square.ToString(), Var("square"));
-			Send(0x100, (int)Keys.Enter);
+			Key((int)Keys.Enter, (char)0);
 		});
 	}
 
@@ -97,43 +99,61 @@ class Player {
 			List<int> squares = new List<int>();
 			for (int r = 0; r < measure; r++) { for (int c = 0; c < measure; c++) { squares.Add(r * 10 + c); } }
 			squares.Sort((a, b) => int.Parse(board[a]).CompareTo(int.Parse(board[b])));
-			Queue<Func<bool>> rest = new Queue<Func<bool>>(steps);
+			List<Func<bool>> rest = new List<Func<bool>>(steps);
 			steps.Clear();
-			foreach (int s in squares) { Turn(s); }
-			foreach (Func<bool> f in rest) { steps.Enqueue(f); }
+			foreach (int s in squares) { Turn(() => s); }
+			steps.AddRange(rest);
 		});
 	}
 
 	// Plays the steps; the program ends by its own steps, else it is closed after the time given.
 	public void Play(int seconds = 60) {
 		System.Threading.Thread thread = new System.Threading.Thread(() => {
-			Timer timer = new Timer { Interval = 100 };
 			DateTime end = DateTime.Now.AddSeconds(seconds);
+			Timer timer = new Timer { Interval = 100 };
+			Control runner = new Control();
+			IntPtr handle = runner.Handle;
+			bool posted = false;
+			// Mono ticks no timer while its Tick runs: the steps run from the message loop instead,
+			// so that the ticks inside a box that a step opens take the steps after it.
 			timer.Tick += (s, e) => {
-				if (Game == null) {
-					Game = (Dbasic.b4p)System.Threading.Thread.GetData(System.Threading.Thread.GetNamedDataSlot("b4p"));
-					DisplayedPath = Game.b4pdir + "\\displayed.txt";
-				}
-				try {
-					while (steps.Count > 0 && Failure == null && steps.Peek()()) { steps.Dequeue(); step++; }
-				} catch (Exception ex) {
-					Failure = "step " + step + ": " + (ex.InnerException ?? ex).Message;
-				}
-				if (Failure == null && DateTime.Now > end) { Failure = "timed out at step " + step; }
-				if (Failure != null) {
-					foreach (Form f in Application.OpenForms) { if (f.Modal) { f.DialogResult = DialogResult.No; } }
-					if (Game.mainForm != null) { Game.mainForm.Close(); }
-				}
+				if (posted) { return; }
+				posted = true;
+				runner.BeginInvoke((Action)(() => { posted = false; Run(end); }));
 			};
 			timer.Start();
 			new Dbasic.b4p(new string[0]);
 			timer.Dispose();
+			runner.Dispose();
 		});
 		thread.SetApartmentState(System.Threading.ApartmentState.STA);
 		thread.IsBackground = true;
 		thread.Start();
-		Assert.True(thread.Join((seconds + 30) * 1000), "the program did not end");
+		Assert.True(thread.Join((seconds + 30) * 1000), "the program did not end; " + Failure);
 		Assert.True(Failure == null, Failure);
 		Assert.Empty(steps);
+	}
+
+	// A step is taken off before it runs, and put back while it waits.
+	void Run(DateTime end) {
+		if (Game == null) {
+			Game = (Dbasic.b4p)System.Threading.Thread.GetData(System.Threading.Thread.GetNamedDataSlot("b4p"));
+			DisplayedPath = Game.b4pdir + "\\displayed.txt";
+		}
+		try {
+			while (steps.Count > 0 && Failure == null) {
+				Func<bool> next = steps[0];
+				steps.RemoveAt(0);
+				step++;
+				if (!next()) { steps.Insert(0, next); step--; break; }
+			}
+		} catch (Exception ex) {
+			Failure = "step " + step + ": " + (ex.InnerException ?? ex).Message;
+		}
+		if (Failure == null && DateTime.Now > end) { Failure = "timed out at step " + step; }
+		if (Failure != null) {
+			foreach (Form f in Application.OpenForms) { if (f.Modal) { f.DialogResult = DialogResult.No; } }
+			if (Game.mainForm != null) { Game.mainForm.Close(); }
+		}
 	}
 }
