@@ -7,7 +7,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Runs the game as its Main builds it, on a thread of its own, and plays it step by step from a WinForms timer
-// started on that thread before it: the timer ticks inside the game's message boxes and its Application.Run.
+// started on that thread before it: the timer ticks inside the game's message boxes and its Application.Run,
+// and the private state of b4p (the board, the clock) is read by reflection.
 class Player {
 	public Dbasic.b4p Game;
 	public string DisplayedPath, Failure;
@@ -28,7 +29,7 @@ class Player {
 		});
 	}
 
-	public static Form Box(string caption) {
+	static Form Box(string caption) {
 		foreach (Form f in Application.OpenForms) { if (f.Modal && f.Text == caption) { return f; } }
 		return null;
 	}
