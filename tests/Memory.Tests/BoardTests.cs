@@ -59,7 +59,7 @@ public class BoardTests {
 		p.Play();
 		Assert.InRange(times[0], 4, 5);
 		Assert.InRange(times[1], 1, 2);
-		Assert.Null(p.Game.mainForm.Visible ? "still shown" : null);
+		Assert.False(p.Game.mainForm.Visible);
 		Assert.False(System.IO.File.Exists(p.DisplayedPath));
 	}
 
