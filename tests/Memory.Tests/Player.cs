@@ -36,7 +36,8 @@ class Player {
 
 	// Sends the keys as the window system does, to the text box that has the focus: down, the character, up.
 	public Player Type(string text) { return Do(() => { foreach (char c in text) { Key(char.ToUpperInvariant(c), c); } }); }
-	public Player Press(params Keys[] keys) { return Do(() => { foreach (Keys k in keys) { Key((int)k, (char)0); } }); }
+	public Player Press(params Keys[] keys) { return Do(() => { foreach (Keys k in keys) { Press(k); } }); }
+	void Press(Keys key) { Key((int)key, (char)0); }
 
 	void Key(int code, char c) {
 		Control focused = TextBox(true);
@@ -83,12 +84,12 @@ class Player {
 	public Player Turn(Func<int> to) {
 		return Do(() => {
 			int square = to(), now = int.Parse(Var("square"));
-			for (int i = now / 10; i < square / 10; i++) { Key((int)Keys.Down, (char)0); }
-			for (int i = now / 10; i > square / 10; i--) { Key((int)Keys.Up, (char)0); }
-			for (int i = now % 10; i < square % 10; i++) { Key((int)Keys.Right, (char)0); }
-			for (int i = now % 10; i > square % 10; i--) { Key((int)Keys.Left, (char)0); }
+			for (int i = now / 10; i < square / 10; i++) { Press(Keys.Down); }
+			for (int i = now / 10; i > square / 10; i--) { Press(Keys.Up); }
+			for (int i = now % 10; i < square % 10; i++) { Press(Keys.Right); }
+			for (int i = now % 10; i > square % 10; i--) { Press(Keys.Left); }
 			Assert.Equal(square.ToString(), Var("square"));
-			Key((int)Keys.Enter, (char)0);
+			Press(Keys.Enter);
 		});
 	}
 
