@@ -33,7 +33,7 @@ public class AnswerTests {
 	[Fact]
 	public void TypedNameStopsBackspaceAtItsStartAndReachesNameSet() {
 		Player p = Player.ToMenu();
-		p.Type("2").Shows("What is your name?").Type("A\b\b").Type("Ada").Shows("What is your name?\r\nAda")
+		p.Type("2").Shows("What is your name?").Type("\rA\b\b").Type("Ada").Shows("What is your name?\r\nAda")
 			.Type("\r").Shows("Welcome Ada If you are ready then press spacebar to start the clock")
 			.Do(() => p.Game.mainForm.Close());
 		p.Play();

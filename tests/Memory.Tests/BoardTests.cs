@@ -29,12 +29,12 @@ public class BoardTests {
 			other = new[] { 1, 2, 3 }.First(s => board[s] != board[first]);
 			twin = new[] { 1, 2, 3, 10, 11, 12, 13, 20, 21, 22, 23, 30, 31, 32, 33 }.First(s => board[s] == board[first]);
 			turned = DateTime.Now;
-		}).Turn(() => first).Turn(() => other).Do(() => {
-			Assert.True((DateTime.Now - turned).TotalSeconds >= 3, board[first] + " " + board[other] + " " + (DateTime.Now - turned));
-			Assert.Equal(new[] { "1", "1", "0" }, new[] { p.Var("flip"), p.Var("turns"), p.Var("matches") });
+		}).Turn(() => first).Turn(() => other).Turn(() => first).Turn(() => first).Do(() => {
+			Assert.True((DateTime.Now - turned).TotalSeconds >= 6, board[first] + " " + board[other] + " " + (DateTime.Now - turned));
+			Assert.Equal(new[] { "1", "2", "0" }, new[] { p.Var("flip"), p.Var("turns"), p.Var("matches") });	// one card turned twice is no pair
 			Assert.Equal(board, p.Value<string[]>("var__main_board"));
 		}).Turn(() => first).Turn(() => twin).Do(() => {
-			Assert.Equal(new[] { "1", "2", "1" }, new[] { p.Var("flip"), p.Var("turns"), p.Var("matches") });
+			Assert.Equal(new[] { "1", "3", "1" }, new[] { p.Var("flip"), p.Var("turns"), p.Var("matches") });
 			Assert.Equal(new[] { "0", "0" }, new[] { p.Value<string[]>("var__main_board")[first], p.Value<string[]>("var__main_board")[twin] });
 		}).Turn(() => first).Do(() => {
 			Assert.Equal("1", p.Var("flip"));	// an emptied square turns no card

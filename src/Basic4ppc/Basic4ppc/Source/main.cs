@@ -587,7 +587,7 @@ private string __main_soundplay(){
 		} 
 private string __main_soundmatch(){ 
 		try{
-			if(CompareEqual(var__main_sound1,var__main_sound2)) { 
+			if(CompareEqual(var__main_sound1,var__main_sound2) && !CompareEqual(var__main_location1,var__main_location2)) { 
 				var__main_board[(int)(var__main_location1==""?0:double.Parse(var__main_location1,cul))]="0";
 				var__main_board[(int)(var__main_location2==""?0:double.Parse(var__main_location2,cul))]="0";
 				var__main_matches=((var__main_matches==""?0:double.Parse(var__main_matches,cul))+1).ToString(cul);
@@ -831,6 +831,7 @@ private string __io_mykey(string var__io_key){
 		if(LCompareEqual(var__io_k,"0")) { 
 		 if(((int)var__io_key[0]).ToString(cul)=="13" || LCompareEqual(var__io_key," ")) { 
 				((Dbasic.EnhancedControls.CEnhancedTextBox)htControls[sender]).handled=true;
+					var__io_lk=((var__io_lk==""?0:double.Parse(var__io_lk,cul))-1).ToString(cul);
 			} 
 			var__io_k="1";
 			((Dbasic.EnhancedControls.CEnhancedTextBox)htControls[sender]).Text=((Dbasic.EnhancedControls.CEnhancedTextBox)htControls[sender]).Text + "\r\n";
