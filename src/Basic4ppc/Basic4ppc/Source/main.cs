@@ -483,9 +483,9 @@ private string __main_populatearraylist(){
 private string __main_randomizearray(){ 
 		try{
 		string var__main_counter="0";
-		string var__main_lenegelong=((var__main_measure==""?0:double.Parse(var__main_measure,cul))*(var__main_measure==""?0:double.Parse(var__main_measure,cul))/2).ToString(cul);
+		string var__main_pairs=((var__main_measure==""?0:double.Parse(var__main_measure,cul))*(var__main_measure==""?0:double.Parse(var__main_measure,cul))/2).ToString(cul);
 		string var__main_n="1";
-		for(; !CompareEqual(var__main_n,((var__main_lenegelong==""?0:double.Parse(var__main_lenegelong,cul))+1).ToString(cul));var__main_n=((var__main_n==""?0:double.Parse(var__main_n,cul))+1).ToString(cul)) { 
+		for(; !CompareEqual(var__main_n,((var__main_pairs==""?0:double.Parse(var__main_pairs,cul))+1).ToString(cul));var__main_n=((var__main_n==""?0:double.Parse(var__main_n,cul))+1).ToString(cul)) { 
 		((System.Collections.Stack)htControls["__main_sounds"]).Push(var__main_n);
 		((System.Collections.Stack)htControls["__main_sounds"]).Push(var__main_n);
 		} 
