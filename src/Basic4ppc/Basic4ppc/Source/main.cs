@@ -631,9 +631,9 @@ private string __main_nomatch(){
 		} 
 private string __main_gameover(){ 
 		try{
-			if((System.HardKeys)htControls["__main_hk"] != null && (System.HardKeys)htControls["__main_hk"] != null) { 
-			CEnhancedObject.htShemotAzamim.Remove((System.HardKeys)htControls["__main_hk"]);
-			((System.IDisposable)(System.HardKeys)htControls["__main_hk"]).Dispose();
+			if(htControls["__main_hk"] != null) { 
+			CEnhancedObject.htShemotAzamim.Remove(htControls["__main_hk"]);
+			((System.IDisposable)htControls["__main_hk"]).Dispose();
 			htControls.Remove("__main_hk");
 			}
 		string var__main_endgame=((int)System.Windows.Forms.MessageBox.Show("Congratulations!! You completed the board in " + var__main_minutes + ":" + var__main_seconds + " Would you like to play again?","Game Over",System.Windows.Forms.MessageBoxButtons.YesNo,System.Windows.Forms.MessageBoxIcon.Question,
